@@ -415,6 +415,7 @@ namespace ServiceSchedular
 			// 
 			this.PrintPreviewMenuItem.Index = 4;
 			this.PrintPreviewMenuItem.Text = "P&rint Preview";
+			this.PrintPreviewMenuItem.Click += new System.EventHandler(this.on_ClickPreview);
 			// 
 			// PrintMenuItem
 			// 
@@ -503,6 +504,12 @@ namespace ServiceSchedular
 
 		private void on_ClickPreview(object sender, System.EventArgs e)
 		{
+			FillEngine();
+			_engine.ShowPreview();
+		}
+
+		private void FillEngine()
+		{
 			_engine.Dispose();
 			_engine = new PrintEngine();
 			_engine.EHeading = Heading;
@@ -511,7 +518,6 @@ namespace ServiceSchedular
 			{
 				_engine.AddPrintObject(temp);
 			}
-			_engine.ShowPreview();
 		}
 
 		private void on_CustomHeadingClick(object sender, System.EventArgs e)
@@ -653,6 +659,7 @@ namespace ServiceSchedular
 
 		private void on_PrintClick(object sender, System.EventArgs e)
 		{
+			FillEngine();
 			_engine.ShowPrintDialog();
 		}
 
