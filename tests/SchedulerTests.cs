@@ -98,6 +98,14 @@ namespace ServiceSchedular.Tests
 			};
 		}
 
+		// A path where no file is yet, so that the save dialog asks nothing more.
+		static string NewPath()
+		{
+			string path = Path.GetTempFileName();
+			File.Delete(path);
+			return path;
+		}
+
 		void AddActivity(int activity, int cdvd, string intro, string exit)
 		{
 			((ListBox)Ctl(_form, "ActivityLB")).SelectedIndex = activity;
@@ -216,8 +224,7 @@ namespace ServiceSchedular.Tests
 		[Fact]
 		public void SaveWritesHeadingAndActivities()
 		{
-			string path = Path.GetTempFileName();
-			File.Delete(path);
+			string path = NewPath();
 			AddActivity(1, 1, "3", "4");
 			Answer(delegate { Click("SaveMenuItem"); }, FileAs(path, "Save"));
 			Assert.Equal(path, Ctl(_form, "PrjctName").Text);
@@ -234,8 +241,7 @@ namespace ServiceSchedular.Tests
 		[Fact]
 		public void OpenRestoresSavedProjectAndResetsOnOtherFiles()
 		{
-			string path = Path.GetTempFileName();
-			File.Delete(path);
+			string path = NewPath();
 			AddActivity(2, 1, "5", "6");
 			Answer(delegate { Click("SaveMenuItem"); }, FileAs(path, "Save"));
 			Answer(delegate { Click("NewMenuItem"); }, Press("No"));
@@ -255,8 +261,7 @@ namespace ServiceSchedular.Tests
 		[Fact]
 		public void NewOffersSaveThenResets()
 		{
-			string path = Path.GetTempFileName();
-			File.Delete(path);
+			string path = NewPath();
 			((RadioButton)Ctl(_form, "CustomHeadingRadioBtn")).Checked = true;
 			AddActivity(1, 1, "3", "4");
 			Answer(delegate { Click("NewMenuItem"); }, Press("Yes"), FileAs(path, "Save"));
