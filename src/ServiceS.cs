@@ -561,9 +561,6 @@ namespace ServiceSchedular
 
 		private void on_AddActivityClick(object sender, System.EventArgs e)
 		{
-			FileMod = true;
-			CurrentNumActivity += 1;
-			this.CurrentNumActivitiesLabel.Text =  CurrentNumActivity.ToString();
 			SelectedActivity = ActivityLB.Text;
 			SelectedCDVD = CDVDLB.Text;
 			string Instring = TrackIntroTB.Text;
@@ -575,6 +572,7 @@ namespace ServiceSchedular
 			{
 				System.Windows.Forms.MessageBox.Show("Tracks can only consist of Numbers.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				this.TrackIntroTB.Text = "";
+				return;
 			}
 			string Exstring = ExitTrackTB.Text;
 			try
@@ -585,7 +583,11 @@ namespace ServiceSchedular
 			{
 				System.Windows.Forms.MessageBox.Show("Tracks can only consist of Numbers.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				this.ExitTrackTB.Text = "";
+				return;
 			}
+			FileMod = true;
+			CurrentNumActivity += 1;
+			this.CurrentNumActivitiesLabel.Text =  CurrentNumActivity.ToString();
 
 			Schedule temp = new Schedule();
 

@@ -176,6 +176,8 @@ namespace ServiceSchedular.Tests
 			Answer(delegate { AddActivity(0, 0, "three", "7"); }, Press("OK"));
 			Assert.Equal("Error", _captions[0]);
 			Assert.Equal("", Ctl(_form, "TrackIntroTB").Text);
+			Assert.Single(Activities());
+			Assert.Equal("1", Count());
 		}
 
 		[Fact]
