@@ -616,8 +616,8 @@ namespace ServiceSchedular
 
 		private void ResetAll()
 		{
-			Heading = "Kid's Church Service Schedule";
 			CustomHeadingTB.Text = "Enter Custom Heading Here:";
+			Heading = "Kid's Church Service Schedule";
 			CustomHeadingTB.Enabled = false;
 			defaultHeadingRadioBtn.Checked = true;
 			_engine.EHeading = Heading;

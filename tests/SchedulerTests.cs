@@ -273,6 +273,12 @@ namespace ServiceSchedular.Tests
 			Assert.True(((RadioButton)Ctl(_form, "defaultHeadingRadioBtn")).Checked);
 			Assert.Equal("Untitled", Ctl(_form, "PrjctName").Text);
 			File.Delete(path);
+
+			((RadioButton)Ctl(_form, "CustomHeadingRadioBtn")).Checked = true;
+			Ctl(_form, "CustomHeadingTB").Text = "Easter Sunday";
+			((RadioButton)Ctl(_form, "defaultHeadingRadioBtn")).Checked = true;
+			Click("NewMenuItem");
+			Assert.Equal("Kid's Church Service Schedule", Engine().EHeading);
 		}
 
 		[Fact]
