@@ -232,13 +232,21 @@ namespace ServiceSchedular
 
 		private void ReadList(ListBox list, string file)
 		{
-			FileStream input = new FileStream(file, FileMode.Open, FileAccess.Read);
-			int num = (int)formatter.Deserialize(input);
-			for (int x = 0; x < num; x++)
+			// a list that cannot be read stays empty (the main window says so); adding to it writes the file anew
+			try
 			{
-				list.Items.Add((string)formatter.Deserialize(input));
+				using (FileStream input = new FileStream(file, FileMode.Open, FileAccess.Read))
+				{
+					int num = (int)formatter.Deserialize(input);
+					for (int x = 0; x < num; x++)
+					{
+						list.Items.Add((string)formatter.Deserialize(input));
+					}
+				}
 			}
-			input.Close();
+			catch (Exception)
+			{
+			}
 		}
 
 		private void WriteList(ListBox list, string file)

@@ -89,9 +89,9 @@ namespace ServiceSchedular
 
 			ReloadLBs();
 
-			ActivityLB.SelectedIndex = 0;
+			ActivityLB.SelectedIndex = ActivityLB.Items.Count > 0 ? 0 : -1;
 			SelectedActivity = ActivityLB.Text;
-			CDVDLB.SelectedIndex = 0;
+			CDVDLB.SelectedIndex = CDVDLB.Items.Count > 0 ? 0 : -1;
 			SelectedCDVD = CDVDLB.Text;
 		}
 
@@ -623,9 +623,9 @@ namespace ServiceSchedular
 			_engine.EHeading = Heading;
 			_engine.CreateHeader();
 
-			ActivityLB.SelectedIndex = 0;
+			ActivityLB.SelectedIndex = ActivityLB.Items.Count > 0 ? 0 : -1;
 			SelectedActivity = ActivityLB.Text;
-			CDVDLB.SelectedIndex = 0;
+			CDVDLB.SelectedIndex = CDVDLB.Items.Count > 0 ? 0 : -1;
 			SelectedCDVD = CDVDLB.Text;
 
 			IntroTrackNum = 0;
@@ -785,31 +785,44 @@ namespace ServiceSchedular
 
 		private void ReloadLBs()
 		{
-			FileStream input;
-			input = new FileStream("C:/Program Files/Example Studio/Scheduler/Scheduler/ACT.dat", FileMode.OpenOrCreate, FileAccess.ReadWrite);
-			string act;
-			int Numinlist;
-			Numinlist = (int)formatter.Deserialize(input);
-			this.ActivityLB.Items.Clear();
-			for (int x = 0; x < Numinlist; x++)
+			FileStream input = null;
+			try
 			{
-				act = (string)formatter.Deserialize(input);
-				this.ActivityLB.Items.Add(act);
-			}
-			input.Close();
+				input = new FileStream("C:/Program Files/Example Studio/Scheduler/Scheduler/ACT.dat", FileMode.Open, FileAccess.Read);
+				string act;
+				int Numinlist;
+				Numinlist = (int)formatter.Deserialize(input);
+				this.ActivityLB.Items.Clear();
+				for (int x = 0; x < Numinlist; x++)
+				{
+					act = (string)formatter.Deserialize(input);
+					this.ActivityLB.Items.Add(act);
+				}
+				input.Close();
 
-			input = new FileStream("C:/Program Files/Example Studio/Scheduler/Scheduler/CDVD.dat", FileMode.OpenOrCreate, FileAccess.ReadWrite);
-			string cdvd;
-			int Numincd;
-			Numincd = (int)formatter.Deserialize(input);
-			this.CDVDLB.Items.Clear();
-			for (int x = 0; x < Numincd; x++)
+				input = new FileStream("C:/Program Files/Example Studio/Scheduler/Scheduler/CDVD.dat", FileMode.Open, FileAccess.Read);
+				string cdvd;
+				int Numincd;
+				Numincd = (int)formatter.Deserialize(input);
+				this.CDVDLB.Items.Clear();
+				for (int x = 0; x < Numincd; x++)
+				{
+					cdvd = (string)formatter.Deserialize(input);
+					this.CDVDLB.Items.Add(cdvd);
+				}
+				input.Close();
+			}
+			catch (Exception ex)
 			{
-				cdvd = (string)formatter.Deserialize(input);
-				this.CDVDLB.Items.Add(cdvd);
+				MessageBox.Show("Cannot read the activity and CD/DVD lists: " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
-			input.Close();
-
+			finally
+			{
+				if (input != null)
+				{
+					input.Close();
+				}
+			}
 		}
 
 		private void on_AboutClick(object sender, System.EventArgs e)

@@ -148,6 +148,13 @@ namespace ServiceSchedular.Tests
 			Assert.True(((RadioButton)Ctl(_form, "defaultHeadingRadioBtn")).Checked);
 			Assert.Equal("Untitled", Ctl(_form, "PrjctName").Text);
 			Assert.Equal("0", Count());
+
+			File.Delete(Lists + "ACT.dat");
+			ServiceS next = null;
+			Answer(delegate { next = new ServiceS(); }, Press("OK"));
+			Assert.Equal("Error", _captions[0]);
+			Assert.Empty(((ListBox)Ctl(next, "ActivityLB")).Items);
+			next.Dispose();
 		}
 
 		[Fact]
