@@ -49,6 +49,25 @@ namespace ServiceSchedular
 
 
 
+	/// <summary>
+	/// Lets a schedule file bring back its count and schedules alone: any other type in it is refused.
+	/// </summary>
+	public class ScheduleBinder: System.Runtime.Serialization.SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			if (typeName == typeof(int).FullName)
+			{
+				return typeof(int);
+			}
+			if (typeName != typeof(Schedule).FullName)
+			{
+				throw new System.Runtime.Serialization.SerializationException("Not a schedule: " + typeName);
+			}
+			return typeof(Schedule);
+		}
+	}
+
 	[Serializable()]
 	public class Schedule: IPrintable
     {

@@ -71,6 +71,7 @@ namespace ServiceSchedular
 		public ServiceS()
 		{
 			_engine = new PrintEngine();
+			reader.Binder = new ScheduleBinder();
 			//
 			// Required for Windows Form Designer support
 			//
@@ -765,7 +766,7 @@ namespace ServiceSchedular
 				}
 				input.Close();
 			}
-			catch (SerializationException)
+			catch (Exception)
 			{
 				MessageBox.Show("Serialization error while opening file!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				ResetAll();
