@@ -724,11 +724,18 @@ namespace ServiceSchedular
 				{
 					MessageBox.Show("Invalid Format", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
+				catch (IOException)
+				{
+					MessageBox.Show("Error Writing to File", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 
 			try
 			{
-				output.Close();
+				if (output != null)
+				{
+					output.Close();
+				}
 			}
 			catch (IOException)
 			{
