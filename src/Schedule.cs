@@ -41,7 +41,10 @@ namespace ServiceSchedular
 			{
 				// Tokens in Text are replaced only at draw time, so the stored string keeps them.
 				// Drawing from a point means the line is not wrapped to elementBounds.
-				graphics.DrawString(engine.ReplaceTokens(Text), engine.PrintFont, engine.PrintBrush, elementBounds.Left, yPos, new System.Drawing.StringFormat());
+				using (System.Drawing.StringFormat format = new System.Drawing.StringFormat())
+				{
+					graphics.DrawString(engine.ReplaceTokens(Text), engine.PrintFont, engine.PrintBrush, elementBounds.Left, yPos, format);
+				}
 			}
 
 
