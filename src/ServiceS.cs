@@ -557,17 +557,15 @@ namespace ServiceSchedular
 
 		private void on_IntroNumChange(object sender, System.EventArgs e)
 		{
-			string TrackInt = TrackIntroTB.Text;
 		}
 
 		private void on_AddActivityClick(object sender, System.EventArgs e)
 		{
 			SelectedActivity = ActivityLB.Text;
 			SelectedCDVD = CDVDLB.Text;
-			string Instring = TrackIntroTB.Text;
 			try 
 			{
-				IntroTrackNum = int.Parse(Instring);
+				IntroTrackNum = int.Parse(TrackIntroTB.Text);
 			}
 			catch (System.FormatException)
 			{
@@ -575,10 +573,9 @@ namespace ServiceSchedular
 				this.TrackIntroTB.Text = "";
 				return;
 			}
-			string Exstring = ExitTrackTB.Text;
 			try
 			{
-				ExitTrackNum = int.Parse(Exstring);
+				ExitTrackNum = int.Parse(ExitTrackTB.Text);
 			}
 			catch (System.FormatException)
 			{
@@ -606,7 +603,6 @@ namespace ServiceSchedular
 
 		private void on_ExitTrackChange(object sender, System.EventArgs e)
 		{
-			string ExitTrack = ExitTrackTB.Text;
 		}
 
 		private void on_ExitClick(object sender, System.EventArgs e)
@@ -635,8 +631,7 @@ namespace ServiceSchedular
 			this.ExitTrackTB.Text = "0";
 			CurrentNumActivity = 0;
 			this.CurrentNumActivitiesLabel.Text = CurrentNumActivity.ToString();
-			int SchedCount = _SchedAct.Count;
-			_SchedAct.RemoveRange(0,SchedCount);
+			_SchedAct.RemoveRange(0, _SchedAct.Count);
 			this.PrjctName.Text = "Untitled";
 		}
 
@@ -670,9 +665,7 @@ namespace ServiceSchedular
 		{
 			if(CurrentNumActivity >= 1)
 			{
-				int SchedCount = _SchedAct.Count;
-				SchedCount = SchedCount - 1;
-				_SchedAct.RemoveAt(SchedCount);
+				_SchedAct.RemoveAt(_SchedAct.Count - 1);
 				CurrentNumActivity -= 1;
 				CurrentNumActivitiesLabel.Text = CurrentNumActivity.ToString();
 			}
@@ -700,13 +693,11 @@ namespace ServiceSchedular
 			{
 				try
 				{
-					string temp = outfile;
-					this.PrjctName.Text = temp;
+					this.PrjctName.Text = outfile;
 					output = new FileStream(outfile, FileMode.OpenOrCreate, FileAccess.Write);
 					formatter.Serialize(output , Heading);
 
-					int SchedCount = _SchedAct.Count;
-					formatter.Serialize(output, SchedCount);
+					formatter.Serialize(output, _SchedAct.Count);
 					foreach (Schedule temp2 in _SchedAct)
 					{
 						formatter.Serialize(output, temp2);
@@ -768,8 +759,7 @@ namespace ServiceSchedular
 				this.CurrentNumActivitiesLabel.Text = num.ToString();
 				for (int x = 0; x < num; x++)
 				{
-					Schedule temp3 = (Schedule)reader.Deserialize(input);
-					_SchedAct.Add(temp3);
+					_SchedAct.Add((Schedule)reader.Deserialize(input));
 				}
 				input.Close();
 			}
@@ -797,26 +787,22 @@ namespace ServiceSchedular
 			try
 			{
 				input = new FileStream("C:/Program Files/Example Studio/Scheduler/Scheduler/ACT.dat", FileMode.Open, FileAccess.Read);
-				string act;
 				int Numinlist;
 				Numinlist = (int)formatter.Deserialize(input);
 				this.ActivityLB.Items.Clear();
 				for (int x = 0; x < Numinlist; x++)
 				{
-					act = (string)formatter.Deserialize(input);
-					this.ActivityLB.Items.Add(act);
+					this.ActivityLB.Items.Add((string)formatter.Deserialize(input));
 				}
 				input.Close();
 
 				input = new FileStream("C:/Program Files/Example Studio/Scheduler/Scheduler/CDVD.dat", FileMode.Open, FileAccess.Read);
-				string cdvd;
 				int Numincd;
 				Numincd = (int)formatter.Deserialize(input);
 				this.CDVDLB.Items.Clear();
 				for (int x = 0; x < Numincd; x++)
 				{
-					cdvd = (string)formatter.Deserialize(input);
-					this.CDVDLB.Items.Add(cdvd);
+					this.CDVDLB.Items.Add((string)formatter.Deserialize(input));
 				}
 				input.Close();
 			}
