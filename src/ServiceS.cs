@@ -13,7 +13,7 @@ namespace ServiceSchedular
 		System.Windows.Forms.GroupBox HeadingGB;
 		System.Windows.Forms.Label ActivityLabel;
 		System.Windows.Forms.ListBox ActivityLB;
-		System.Windows.Forms.Label label1;
+		System.Windows.Forms.Label CDVDLabel;
 		System.Windows.Forms.ListBox CDVDLB;
 		System.Windows.Forms.Label IntroTrackLabel;
 		System.Windows.Forms.Label ExitTrackLabel;
@@ -32,7 +32,7 @@ namespace ServiceSchedular
 		System.Windows.Forms.MenuItem Seperator1;
 		System.Windows.Forms.MenuItem PrintMenuItem;
 		System.Windows.Forms.MenuItem Seperator2;
-		System.Windows.Forms.MenuItem menuItem1;
+		System.Windows.Forms.MenuItem ExitMenuItem;
 		System.Windows.Forms.MenuItem OptionsMenuItem;
 		System.Windows.Forms.Label ProjectNameLabel;
 		System.Windows.Forms.Label NumActivitiesLabel;
@@ -130,7 +130,7 @@ namespace ServiceSchedular
 			this.defaultHeadingRadioBtn = new System.Windows.Forms.RadioButton();
 			this.ActivityLabel = new System.Windows.Forms.Label();
 			this.ActivityLB = new System.Windows.Forms.ListBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this.CDVDLabel = new System.Windows.Forms.Label();
 			this.CDVDLB = new System.Windows.Forms.ListBox();
 			this.IntroTrackLabel = new System.Windows.Forms.Label();
 			this.ExitTrackLabel = new System.Windows.Forms.Label();
@@ -152,7 +152,7 @@ namespace ServiceSchedular
 			this.Seperator2 = new System.Windows.Forms.MenuItem();
 			this.OptionsMenuItem = new System.Windows.Forms.MenuItem();
 			this.Seperator3 = new System.Windows.Forms.MenuItem();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.ExitMenuItem = new System.Windows.Forms.MenuItem();
 			this.AboutMenu = new System.Windows.Forms.MenuItem();
 			this.AboutMenuItem = new System.Windows.Forms.MenuItem();
 			this.CurrentProjectGB.SuspendLayout();
@@ -264,13 +264,13 @@ namespace ServiceSchedular
 			this.ActivityLB.TabIndex = 6;
 			this.ActivityLB.SelectedIndexChanged += new System.EventHandler(this.on_ChangeActivitySelection);
 			// 
-			// label1
+			// CDVDLabel
 			// 
-			this.label1.Location = new System.Drawing.Point(168, 224);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(104, 16);
-			this.label1.TabIndex = 7;
-			this.label1.Text = "Choose a CD/DVD:";
+			this.CDVDLabel.Location = new System.Drawing.Point(168, 224);
+			this.CDVDLabel.Name = "CDVDLabel";
+			this.CDVDLabel.Size = new System.Drawing.Size(104, 16);
+			this.CDVDLabel.TabIndex = 7;
+			this.CDVDLabel.Text = "Choose a CD/DVD:";
 			// 
 			// CDVDLB
 			// 
@@ -386,7 +386,7 @@ namespace ServiceSchedular
 																						 this.Seperator2,
 																						 this.OptionsMenuItem,
 																						 this.Seperator3,
-																						 this.menuItem1});
+																						 this.ExitMenuItem});
 			this.FileMenuItem.Text = "&File";
 			// 
 			// NewMenuItem
@@ -440,11 +440,11 @@ namespace ServiceSchedular
 			this.Seperator3.Index = 8;
 			this.Seperator3.Text = "-";
 			// 
-			// menuItem1
+			// ExitMenuItem
 			// 
-			this.menuItem1.Index = 9;
-			this.menuItem1.Text = "&Exit";
-			this.menuItem1.Click += new System.EventHandler(this.on_ExitClick);
+			this.ExitMenuItem.Index = 9;
+			this.ExitMenuItem.Text = "&Exit";
+			this.ExitMenuItem.Click += new System.EventHandler(this.on_ExitClick);
 			// 
 			// AboutMenu
 			// 
@@ -473,7 +473,7 @@ namespace ServiceSchedular
 			this.Controls.Add(this.ExitTrackLabel);
 			this.Controls.Add(this.IntroTrackLabel);
 			this.Controls.Add(this.CDVDLB);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.CDVDLabel);
 			this.Controls.Add(this.ActivityLB);
 			this.Controls.Add(this.ActivityLabel);
 			this.Controls.Add(this.HeadingGB);

@@ -346,7 +346,7 @@ namespace ServiceSchedular.Tests
 		[Fact]
 		public void ExitClosesWindow()
 		{
-			Click("menuItem1");
+			Click("ExitMenuItem");
 			Assert.True(_form.IsDisposed);
 		}
 	}
